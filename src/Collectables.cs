@@ -36,10 +36,10 @@ using UnityEngine;
 
 					// Carrot of the end level
 					case "GoldenCarrot":
-						// The golden carrot plays its sound and hides itself but calls nothing on
-						// the bunny.
+						// The golden carrot plays its sound, hides itself and completes the level.
 						GetComponent<AudioSource>().Play();
 						GetComponent<Renderer>().enabled = false;
+						GameManager.LevelCompleted();
 						break;
                 }				
 			}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// This script improves the normal Unity camera's component by adding the ability to set the viewport rectangle in screen coordinates.
