@@ -42,7 +42,7 @@ public class WorldBunny : MonoBehaviour
         // Set before the coroutine starts so clicks during the same frame are already blocked.
         _currentlyPathing = true;
         WorldManager.HideLevelSelect();
-        StartCoroutine(Pathing(indexFrom, indexTo));
+        StartCoroutine(Pathing(indexFrom, indexTo, WorldManager.LastStageClicked));
     }
 
 	void Awake() 
@@ -66,7 +66,9 @@ public class WorldBunny : MonoBehaviour
 	    transform.position = CurrentPath.position;    
 	}
 	
-	IEnumerator Pathing(int indexFrom, int indexTo)
+	// The stage is the one clicked when the walk began: an ignored click during the walk has
+	// already overwritten LastStageClicked.
+	IEnumerator Pathing(int indexFrom, int indexTo, int stage)
 	{
 	    Vector3 newPos;
 	    // Walks backwards through the points when the target comes earlier in PathOrder, so each
@@ -110,6 +112,7 @@ public class WorldBunny : MonoBehaviour
         
         _currentlyPathing = false;
         // The level select opens only once the walk has ended.
-        WorldManager.ShowLevelSelect(WorldManager.LastStageClicked);
+        WorldManager.LastStageClicked = stage;
+        WorldManager.ShowLevelSelect(stage);
 	}
 }
