@@ -162,22 +162,14 @@ public static class Scenes
         Thing("Trap", 80, 0.25f, 1.5f, 0.5f, "Trap").AddComponent<Trap>();
         Onlooker("Onlooker2", 84, Indegenous.IndigenousType.Alterate);
 
-        GameObject scorpion = Make("Scorpion", 115, 0.3f);
-        scorpion.AddComponent<Rigidbody2D>();
-        Box(scorpion, 1, 0.6f, false);
-        GameObject scorpionAnimation = Thing("ScorpionAnimation", 0, 0, 1, 0.6f, "Untagged", scorpion.transform);
-        scorpionAnimation.AddComponent<Animator>();
-        scorpionAnimation.AddComponent<ScorpionCollision>();
+        GameObject scorpion = Creature("Scorpion", 115, 1, 0.6f);
+        scorpion.transform.FindChild("ScorpionAnimation").gameObject.AddComponent<ScorpionCollision>();
         Scorpion walker = scorpion.AddComponent<Scorpion>();
         walker.Direction = Scorpion.ScorpionDirection.Left;
         walker.Speed = 3;
 
-        GameObject armadillo = Make("Armadillo", 150, 0.5f);
-        armadillo.AddComponent<Rigidbody2D>();
-        Box(armadillo, 1, 1, false);
-        GameObject armadilloAnimation = Thing("ArmadilloAnimation", 0, 0, 1.5f, 1, "Untagged", armadillo.transform);
-        armadilloAnimation.AddComponent<Animator>();
-        armadilloAnimation.AddComponent<ArmadilloCollision>();
+        GameObject armadillo = Creature("Armadillo", 150, 1.5f, 1);
+        armadillo.transform.FindChild("ArmadilloAnimation").gameObject.AddComponent<ArmadilloCollision>();
         Armadillo roller = armadillo.AddComponent<Armadillo>();
         roller.Direction = Armadillo.ArmadilloDirection.Left;
         roller.Animation = Armadillo.ArmadilloAnimation.Roll;
@@ -214,6 +206,16 @@ public static class Scenes
         indegenous.Type = type;
         indegenous.RunSpeed = 0.5f;
         indegenous.AudioClips = new[] { Clip("cheer"), Clip("shout") };
+    }
+
+    /// <summary>A body on the ground, with a child NameAnimation that holds its art and its trigger.</summary>
+    static GameObject Creature(string name, float x, float reach, float height)
+    {
+        GameObject creature = Make(name, x, height / 2);
+        creature.AddComponent<Rigidbody2D>();
+        Box(creature, 1, height, false);
+        Thing(name + "Animation", 0, 0, reach, height, "Untagged", creature.transform).AddComponent<Animator>();
+        return creature;
     }
 
     /// <summary>A hazard or pickup: a trigger box, a sprite and its sound.</summary>
