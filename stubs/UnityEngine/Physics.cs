@@ -30,10 +30,10 @@ namespace UnityEngine
         {
             get
             {
-                for (Transform t = transform; t != null; t = t.parent)
-                    if (t.GetComponent<Rigidbody2D>() != null)
-                        return t.GetComponent<Rigidbody2D>();
-                return null;
+                Rigidbody2D body = null;
+                for (Transform t = transform; body == null && t != null; t = t.parent)
+                    body = t.GetComponent<Rigidbody2D>();
+                return body;
             }
         }
 
@@ -92,7 +92,8 @@ namespace UnityEngine
             float dt = Time.deltaTime;
             List<GameObject> active = Engine.objects.Where(o => o.activeInHierarchy).ToList();
             List<Collider2D> colliders = active.SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
-            List<Collider2D> ground = colliders.Where(c => !c.isTrigger && c.Body == null).ToList();
+            Dictionary<Collider2D, Rigidbody2D> bodies = colliders.ToDictionary(c => c, c => c.Body);
+            List<Collider2D> ground = colliders.Where(c => !c.isTrigger && bodies[c] == null).ToList();
             HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
 
             foreach (Rigidbody2D body in active.SelectMany(o => o.components.OfType<Rigidbody2D>()).ToList())
@@ -121,7 +122,7 @@ namespace UnityEngine
             }
             _contacts = contacts;
 
-            List<(Collider2D collider, Rect rect, Rigidbody2D body)> placed = colliders.Select(c => (c, c.World(), c.Body)).ToList();
+            List<(Collider2D collider, Rect rect, Rigidbody2D body)> placed = colliders.Select(c => (c, c.World(), bodies[c])).ToList();
             HashSet<(Collider2D, Collider2D)> overlaps = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < placed.Count; i++)
                 for (int j = i + 1; j < placed.Count; j++)
