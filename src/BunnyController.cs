@@ -58,6 +58,9 @@ public class BunnyController
     {
         if (_disableJumpPermanent)
             return;
+        // Stays off while any effect that stopped jumping still holds the bunny.
+        if ((_hittedACarrot && _player.CarrotDisableGravity) || _hittedARock || _hittedATrap || _hittedASpider || _hittedAEagle || _hittedTremor)
+            return;
 
         _player.EnableJump();
     }
