@@ -256,11 +256,12 @@ class GoTweenProperty
     internal string name;
     internal object start, end;
     internal bool relative;
+    MemberInfo _member;
 
     internal void begin(object target)
     {
-        MemberInfo member = find(target);
-        start = member is PropertyInfo property ? property.GetValue(target) : ((FieldInfo)member).GetValue(target);
+        _member = (MemberInfo)target.GetType().GetProperty(name) ?? target.GetType().GetField(name);
+        start = _member is PropertyInfo property ? property.GetValue(target) : ((FieldInfo)_member).GetValue(target);
         if (relative)
             end = (Vector3)start + (Vector3)end;
     }
@@ -279,16 +280,10 @@ class GoTweenProperty
             value = (int)Math.Round(i + ((int)end - i) * t);
         else
             value = (float)start + ((float)end - (float)start) * t;
-        MemberInfo member = find(target);
-        if (member is PropertyInfo property)
+        if (_member is PropertyInfo property)
             property.SetValue(target, value);
         else
-            ((FieldInfo)member).SetValue(target, value);
-    }
-
-    MemberInfo find(object target)
-    {
-        return (MemberInfo)target.GetType().GetProperty(name) ?? target.GetType().GetField(name);
+            ((FieldInfo)_member).SetValue(target, value);
     }
 }
 
