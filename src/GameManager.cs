@@ -139,24 +139,24 @@ using UnityEngine.Cloud.Analytics;
 				UIElements.StageTitle.text = string.Format("Stage - {0} \n Tap to start", WorldManager.LastStageClicked);
 			}
 
-			GoTween twenning1 = new GoTween(UIElements.StageTitleBackground, 0.15f, new GoTweenConfig()
+			GoTween widen = new GoTween(UIElements.StageTitleBackground, 0.15f, new GoTweenConfig()
 																// Scale it horizontally
 																.intProp("width", width),
 																null
 				);
-			GoTween twenning2 = new GoTween(UIElements.StageTitleBackground, ANIMATION_SPEED, new GoTweenConfig()
+			GoTween heighten = new GoTween(UIElements.StageTitleBackground, ANIMATION_SPEED, new GoTweenConfig()
 																// Scale it vertically
 																.intProp("height", STAGE_BACKGROUND_HEIGHT)
 																.setEaseType(GoEaseType.ElasticInOut)
 																, null);
-			GoTween twenning3 = new GoTween(UIElements.StageTitle, 0.05f, new GoTweenConfig()
+			GoTween fadeIn = new GoTween(UIElements.StageTitle, 0.05f, new GoTweenConfig()
 																// Fadein
 																.floatProp("alpha", 1)						// Alpha
 				);
 
-			_intro.append(twenning1);
-			_intro.append(twenning2);
-			_intro.append(twenning3);
+			_intro.append(widen);
+			_intro.append(heighten);
+			_intro.append(fadeIn);
 			// Both chains remove themselves once done, so StartLevel must run while the intro
 			// still exists.
 			_intro.autoRemoveOnComplete = true;
@@ -166,18 +166,18 @@ using UnityEngine.Cloud.Analytics;
 
 			_close = new GoTweenChain();
 
-			GoTween closes3 = new GoTween(UIElements.StageTitle, 0.05f, new GoTweenConfig()
+			GoTween titleFadeOut = new GoTween(UIElements.StageTitle, 0.05f, new GoTweenConfig()
 																// Fadeout
 																.floatProp("alpha", 0)						// Alpha
 				);
 
-			GoTween closes5 = new GoTween(UIElements.StageTitleBackground, 0.05f, new GoTweenConfig()
+			GoTween backgroundFadeOut = new GoTween(UIElements.StageTitleBackground, 0.05f, new GoTweenConfig()
 																// Fadeout
 																.floatProp("alpha", 0)						// Alpha
 				);
 
-			_close.append(closes3);
-			_close.append(closes5);
+			_close.append(titleFadeOut);
+			_close.append(backgroundFadeOut);
 			_close.autoRemoveOnComplete = true;
 
 
