@@ -5,7 +5,7 @@ public class StageSelect : MonoBehaviour
     public Transform ConnectedPath;
     public int Stage;
    
-    Transform _tranformTmpCamera;
+    Transform _previousCameraTarget;
     MeshRenderer _textMeshRenderer;
     
     const float ANIMATION_SPEED = 2f;
@@ -45,7 +45,7 @@ public class StageSelect : MonoBehaviour
         Follow f = Camera.main.GetComponent<Follow>();
         // The camera target is stored and switched to this stage, then restored when the tween
         // completes.
-        _tranformTmpCamera = f.Target;
+        _previousCameraTarget = f.Target;
         f.Target = transform;
         Go.to(transform, ANIMATION_SPEED, new GoTweenConfig().scale(1f).setEaseType(GoEaseType.ElasticInOut)).setOnCompleteHandler(c =>
         {
@@ -62,6 +62,6 @@ public class StageSelect : MonoBehaviour
     
     void SetCameraBackToTarget()
     {
-        Camera.main.GetComponent<Follow>().Target = _tranformTmpCamera;
+        Camera.main.GetComponent<Follow>().Target = _previousCameraTarget;
     }
 }
