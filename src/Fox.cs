@@ -5,7 +5,7 @@ using UnityEngine;
 	public class Fox : MonoBehaviour
 	{
 		//--- Privates
-		private const float UPDATE_PER_SECONDS = 0.15f;
+		private const float SECONDS_PER_UPDATE = 0.15f;
 		private const float DISTANCE_MAX = 75;
 		/// <summary>
 		/// Red zone starts when the gap is a quarter of DISTANCE_MAX or less, about 18.75 units.
@@ -79,7 +79,7 @@ using UnityEngine;
 			_bunny = GameManager.Bunny.transform;
 
 			// Distance is sampled about seven times a second, not every frame.
-			InvokeRepeating("UpdateDistance", 0, UPDATE_PER_SECONDS);
+			InvokeRepeating("UpdateDistance", 0, SECONDS_PER_UPDATE);
 		}
 
 		#endregion
