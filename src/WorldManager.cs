@@ -67,7 +67,6 @@ public static class WorldManager
             LevelSelect.Hide(); 
         }
         
-        _storeOpen = true;
         StoreWindow.Show();
     }
     public static void HideStore()
