@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using UnityEngine;
-using UnityEngine.Cloud;
 using UnityEngine.Cloud.Analytics;
 
 
