@@ -21,7 +21,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L1_TheIntroTweensTheStageTitleIn()
+    public void TheIntroTweensTheStageTitleIn()
     {
         Level();
         UILabel title = GameManager.UIElements.StageTitle;
@@ -36,7 +36,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L2_ATapOutsideTheUIStartsTheLevel()
+    public void ATapOutsideTheUIStartsTheLevel()
     {
         Level();
         Run("send StageTitle OnClick");
@@ -53,7 +53,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L3_TheBunnyRunsATapJumpsAndHoldingJumpsHigher()
+    public void TheBunnyRunsATapJumpsAndHoldingJumpsHigher()
     {
         Start();
         Run("wait 0.2");
@@ -68,7 +68,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L4_TheCarrotBoostsTheBunnyForItsTime()
+    public void TheCarrotBoostsTheBunnyForItsTime()
     {
         Start();
         Until(() => Speed == 16);
@@ -83,7 +83,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L5_ARockSlowsTheBunnyAndStopsItsJumpsForAWhile()
+    public void ARockSlowsTheBunnyAndStopsItsJumpsForAWhile()
     {
         Start();
         Until(() => Bunny.position.x > 16.2f);
@@ -102,7 +102,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L6_TheTrapHoldsTheBunnyAndItsOnlookerCheers()
+    public void TheTrapHoldsTheBunnyAndItsOnlookerCheers()
     {
         Start();
         Until(() => Find("Trap").GetComponent<Trap>().IsTrapTriggered);
@@ -115,7 +115,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L7_TheScorpionWalksOnceActivatedAndPuntsSlowsAndBlinksTheBunny()
+    public void TheScorpionWalksOnceActivatedAndPuntsSlowsAndBlinksTheBunny()
     {
         Start();
         Transform scorpion = Find("Scorpion").transform;
@@ -132,7 +132,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L8_TheArmadilloRollsOnceActivatedAndPuntsTheBunny()
+    public void TheArmadilloRollsOnceActivatedAndPuntsTheBunny()
     {
         Start();
         Transform armadillo = Find("Armadillo").transform;
@@ -146,7 +146,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L9_TheEagleFliesToAThenBAndCarriesTheBunny()
+    public void TheEagleFliesToAThenBAndCarriesTheBunny()
     {
         Start();
         Transform eagle = Find("Eagle").transform;
@@ -160,7 +160,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L10_TheSpiderHoldsTheBunnyForASecond()
+    public void TheSpiderHoldsTheBunnyForASecond()
     {
         Start();
         Until(() => Bunny.position.x > 225);
@@ -173,7 +173,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L11_TheTremorSwallowsTheBunnyThenSpitsItOut()
+    public void TheTremorSwallowsTheBunnyThenSpitsItOut()
     {
         Start();
         Until(() => Bunny.position.x > 260);
@@ -188,7 +188,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L12_LandingOnTheFallingPlatformMakesItSinkAndVanish()
+    public void LandingOnTheFallingPlatformMakesItSinkAndVanish()
     {
         Start();
         GameObject platform = Find("FallingPlatform");
@@ -201,7 +201,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L13_OnlookersSitRunAfterTheBunnyStandBesideItAndLeaveWhenFar()
+    public void OnlookersSitRunAfterTheBunnyStandBesideItAndLeaveWhenFar()
     {
         Start();
         Transform onlooker = Find("Onlooker1").transform;
@@ -217,7 +217,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L14_TheFoxClosesInWithItsAlarmAndEatsTheBunny()
+    public void TheFoxClosesInWithItsAlarmAndEatsTheBunny()
     {
         Start();
         Until(() => Bunny.position.x > 16.2f);
@@ -239,7 +239,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L15_TheGoldenCarrotCompletesTheLevel()
+    public void TheGoldenCarrotCompletesTheLevel()
     {
         Start();
         GameObject bunny = Bunny.gameObject;
@@ -254,7 +254,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L16_TheMusicButtonTogglesTheMusicAndShowsIt()
+    public void TheMusicButtonTogglesTheMusicAndShowsIt()
     {
         Start();
         AudioSource music = Find("Music").GetComponent<AudioSource>();
@@ -268,7 +268,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L17_TheCameraFollowsTheBunnyAndTheBackgroundMovesWithParallax()
+    public void TheCameraFollowsTheBunnyAndTheBackgroundMovesWithParallax()
     {
         Start();
         Run("wait 1");

@@ -6,7 +6,7 @@ using static Play;
 public class WorldMapTests
 {
     [Fact]
-    public void W1_OpeningTheMapUnlocksTheNextStageAndShowsItsMarker()
+    public void OpeningTheMapUnlocksTheNextStageAndShowsItsMarker()
     {
         Map();
         Follow camera = Camera.main.GetComponent<Follow>();
@@ -27,7 +27,7 @@ public class WorldMapTests
     }
 
     [Fact]
-    public void W2_TheBunnyAndTheFoxStandAtTheLastStagePlayed()
+    public void TheBunnyAndTheFoxStandAtTheLastStagePlayed()
     {
         Map(completed: 1, selected: 2);
         Run("wait 0.1");
@@ -36,7 +36,7 @@ public class WorldMapTests
     }
 
     [Fact]
-    public void W3_AClickWalksTheBunnyToTheStageWithTheFoxBehindThenOpensTheLevelSelect()
+    public void AClickWalksTheBunnyToTheStageWithTheFoxBehindThenOpensTheLevelSelect()
     {
         Map(completed: 2);
         Transform bunny = Find("WorldBunny").transform, fox = Find("WorldFox").transform;
@@ -57,7 +57,7 @@ public class WorldMapTests
     }
 
     [Fact]
-    public void W4_PlayLoadsTheStageAndCloseHidesTheLevelSelect()
+    public void PlayLoadsTheStageAndCloseHidesTheLevelSelect()
     {
         Map();
         Run("click Stage1");
@@ -73,7 +73,7 @@ public class WorldMapTests
     }
 
     [Fact]
-    public void W5_TheStoreHidesTheLevelSelectBlocksStagesAndSellsNothingUnpaid()
+    public void TheStoreHidesTheLevelSelectBlocksStagesAndSellsNothingUnpaid()
     {
         Map();
         Run("click Stage1");
@@ -93,7 +93,7 @@ public class WorldMapTests
     }
 
     [Fact]
-    public void W6_EveryReturnButTheFirstShowsAnAdUnlessNoAdsIsOwned()
+    public void EveryReturnButTheFirstShowsAnAdUnlessNoAdsIsOwned()
     {
         Map();
         Assert.DoesNotContain("Ad:", Output);
@@ -108,7 +108,7 @@ public class WorldMapTests
     }
 
     [Fact]
-    public void W7_TheViewportFitsItsMarkersTheCritterWandersAndParticlesDrawInFront()
+    public void TheViewportFitsItsMarkersTheCritterWandersAndParticlesDrawInFront()
     {
         Map();
         Run("wait 1.5");
