@@ -83,6 +83,6 @@ using UnityEngine;
 
 			// Example: intensity 0.5, halfway through, correction 1 gives a random offset within
 			// ±0.25.
-			_camera.orthographicSize = _originalSize + Mathf.Lerp(-1, 1, UnityEngine.Random.value) * _intensity * ((_timePassedShaking / _shakingTime) - _invertedCorrection);
+			_camera.orthographicSize = _originalSize + Mathf.Lerp(-1, 1, Random.value) * _intensity * ((_timePassedShaking / _shakingTime) - _invertedCorrection);
 		}
 	}
